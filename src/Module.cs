@@ -26,22 +26,27 @@ namespace DShowLib
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void ExceptionDestroy(exception* p0);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void StringDestroy(std.a* p0);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe sbyte* StringCStr(std.a* p0);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void delete(void* p0);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void FreeMemory(void* p0);
 
+        [DllImport("DShowLib", EntryPoint = "StringConstructCopy")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe std.a* StringConstruct(std.a* p0, std.a* p1);
@@ -50,6 +55,7 @@ namespace DShowLib
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe exception* ExceptionConstruct(exception* p0, exception* p1);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int InterlockedIncrement(int* p0);
@@ -78,18 +84,22 @@ namespace DShowLib
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe exception* ExceptionConstruct(exception* p0);
 
+        [DllImport("libc")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int memcmp(void* p0, void* p1, uint p2);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void* @new(uint p0);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void WStringDestroy(std.b* p0);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe ushort* WStringCStr(std.b* p0);
@@ -102,6 +112,7 @@ namespace DShowLib
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int CLSIDFromString(ushort* p0, _GUID* p1);
 
+        [DllImport("DShowLib", EntryPoint = "WStringConstructCopy")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe std.b* WStringConstruct(std.b* p0, std.b* p1);
@@ -110,6 +121,7 @@ namespace DShowLib
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void CoTaskMemFree(void* p0);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe std.b* WStringAssign(std.b* p0, ushort* p1);
@@ -118,10 +130,12 @@ namespace DShowLib
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int StringFromCLSID(_GUID* p0, ushort** p1);
 
+        [DllImport("DShowLib", EntryPoint = "WStringConstructEmpty")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe std.b* WStringConstruct(std.b* p0);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe uint GetSubtypeCode(_GUID* p0);
@@ -130,6 +144,7 @@ namespace DShowLib
         /// U1 marshals the result as a single byte to match a one-byte C++ bool. The default
         /// four-byte BOOL marshalling would also read three bytes the native side never set.
         /// </summary>
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         [return: MarshalAs(UnmanagedType.U1)]
@@ -139,6 +154,7 @@ namespace DShowLib
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
+        [DllImport("DShowLib", EntryPoint = "StringConstructCStr")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe std.a* StringConstruct(std.a* p0, sbyte* p1);
@@ -163,18 +179,22 @@ namespace DShowLib
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int InterlockedDecrement(int* p0);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern void _com_issue_error(int p0);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int VariantClear(tagVARIANT* p0);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe ushort* SysAllocString(ushort* p0);
@@ -183,6 +203,7 @@ namespace DShowLib
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe ushort* wcscpy(ushort* p0, ushort* p1);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe uint WStringLength(std.b* p0);
@@ -200,14 +221,17 @@ namespace DShowLib
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe std.a* GetParameterString(std.a* p0, IParameterCtrl* p1);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe uint mbstowcs(ushort* p0, sbyte* p1, uint p2);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe uint StringLength(std.a* p0);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void* Malloc(uint p0);
@@ -221,14 +245,17 @@ namespace DShowLib
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe std.b* WStringConstruct(std.b* p0, ushort* p1);
 
+        [DllImport("DShowLib", EntryPoint = "StringConstructEmpty")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe std.a* StringConstruct(std.a* p0);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe std.a* StringAssign(std.a* p0, sbyte* p1);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe uint wcstombs(sbyte* p0, ushort* p1, uint p2);
@@ -237,14 +264,17 @@ namespace DShowLib
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int VariantChangeType(tagVARIANT* p0, tagVARIANT* p1, ushort p2, ushort p3);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void VariantInit(tagVARIANT* p0);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe void SysFreeString(ushort* p0);
 
+        [DllImport("DShowLib")]
         [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         [SuppressUnmanagedCodeSecurity]
         public static extern unsafe int VariantCopy(tagVARIANT* p0, tagVARIANT* p1);
@@ -3230,6 +3260,333 @@ namespace DShowLib
 
         public static unsafe void Destroy(IFrameFilter** _Ptr)
         {
+        }
+
+        /// <summary>
+        /// Appends one 28-byte element. A full block grows by half its capacity, and at least to
+        /// one more element: the elements and the new one go to a block from Allocate before the
+        /// old block is freed, so _Val may point into the vector itself.
+        /// </summary>
+        public static unsafe void pl(std.v* self, FrameTypeInfo* _Val)
+        {
+            uint size = VectorSize(self);
+            if (size == VectorCapacity(self))
+            {
+                uint capacity = size + size / 2u;
+                if (capacity < size + 1u)
+                {
+                    capacity = size + 1u;
+                }
+
+                FrameTypeInfo* block = Allocate((std.ag*)self, capacity);
+                FrameTypeInfo* last = UninitializedCopy((FrameTypeInfo*)*(int*)((byte*)self + 4), (FrameTypeInfo*)*(int*)((byte*)self + 8), block, (std.ag*)self);
+                UninitializedFill(last, 1u, _Val, (std.ag*)self);
+                VectorTidy(self);
+                *(int*)((byte*)self + 4) = (int)block;
+                *(int*)((byte*)self + 8) = (int)last + 28;
+                *(int*)((byte*)self + 12) = (int)block + (int)(capacity * 28u);
+            }
+            else
+            {
+                UninitializedFill((FrameTypeInfo*)*(int*)((byte*)self + 8), 1u, _Val, (std.ag*)self);
+                *(int*)((byte*)self + 8) += 28;
+            }
+        }
+
+        /// <summary>
+        /// Copy-constructs self, treated as raw storage, with a block just large enough for the
+        /// other vector's elements. An empty vector copies as an empty one with no block.
+        /// </summary>
+        public static unsafe std.v* ni(std.v* self, std.v* other)
+        {
+            if (VectorBuy(self, VectorSize(other)))
+            {
+                std.v.const_iterator first;
+                std.v.const_iterator last;
+                VectorBegin(other, &first);
+                VectorEnd(other, &last);
+                *(int*)((byte*)self + 8) = (int)VectorUninitializedCopy(self, first, last, (FrameTypeInfo*)*(int*)((byte*)self + 4));
+            }
+
+            return self;
+        }
+
+        /// <summary>
+        /// Copies the bytes from _First up to _Last to _Dest and returns the position after the
+        /// last byte written. The element types copied this way own nothing they point to.
+        /// </summary>
+        private static unsafe byte* CopyBytes(void* _First, void* _Last, void* _Dest)
+        {
+            long size = (byte*)_Last - (byte*)_First;
+            Buffer.MemoryCopy(_First, _Dest, size, size);
+            return (byte*)_Dest + size;
+        }
+
+        public static unsafe FrameTypeInfo* mv(FrameTypeInfo* _First, FrameTypeInfo* _Last, FrameTypeInfo* _Dest, std.ag* _Al, std._Nonscalar_ptr_iterator_tag tag)
+        {
+            return (FrameTypeInfo*)CopyBytes(_First, _Last, _Dest);
+        }
+
+        public static unsafe void mp(FrameTypeInfo* _First, uint _Count, FrameTypeInfo* _Val, std.ag* _Al, std._Nonscalar_ptr_iterator_tag tag)
+        {
+            for (uint index = 0u; index < _Count; index++)
+            {
+                CopyBytes(_Val, (byte*)_Val + 28, (byte*)_First + index * 28u);
+            }
+        }
+
+        public static unsafe FrameTypeInfo* mn(std.v.iterator _First, std.v.iterator _Last, FrameTypeInfo* _Dest, std._Nonscalar_ptr_iterator_tag tag)
+        {
+            return (FrameTypeInfo*)CopyBytes((void*)*(int*)&_First, (void*)*(int*)&_Last, _Dest);
+        }
+
+        public static unsafe FrameTypeInfo* ms(FrameTypeInfo* _First, FrameTypeInfo* _Last, FrameTypeInfo* _Dest, std._Nonscalar_ptr_iterator_tag tag)
+        {
+            return (FrameTypeInfo*)CopyBytes(_First, _Last, _Dest);
+        }
+
+        public static unsafe k* adb(std.ab.const_iterator _First, std.ab.const_iterator _Last, k* _Dest, std.aa* _Al, std._Nonscalar_ptr_iterator_tag tag)
+        {
+            for (; IteratorNotEqual(&_First, &_Last); IteratorIncrement(&_First))
+            {
+                ConstructElement(_Al, _Dest, IteratorDeref(&_First));
+                _Dest = (k*)((byte*)_Dest + 4);
+            }
+
+            return _Dest;
+        }
+
+        public static unsafe i* ade(std.ad.const_iterator _First, std.ad.const_iterator _Last, i* _Dest, std.ac* _Al, std._Nonscalar_ptr_iterator_tag tag)
+        {
+            return (i*)adb(*(std.ab.const_iterator*)&_First, *(std.ab.const_iterator*)&_Last, (k*)_Dest, (std.aa*)_Al, tag);
+        }
+
+        public static unsafe j* adg(std.af.const_iterator _First, std.af.const_iterator _Last, j* _Dest, std.ae* _Al, std._Nonscalar_ptr_iterator_tag tag)
+        {
+            return (j*)adb(*(std.ab.const_iterator*)&_First, *(std.ab.const_iterator*)&_Last, (k*)_Dest, (std.aa*)_Al, tag);
+        }
+
+        public static unsafe FrameTypeInfo* adi(std.v.const_iterator _First, std.v.const_iterator _Last, FrameTypeInfo* _Dest, std.ag* _Al, std._Nonscalar_ptr_iterator_tag tag)
+        {
+            return (FrameTypeInfo*)CopyBytes(IteratorDeref(&_First), IteratorDeref(&_Last), _Dest);
+        }
+
+        public static unsafe IParameterCtrl.ParamDesc* adk(std.ai.const_iterator _First, std.ai.const_iterator _Last, IParameterCtrl.ParamDesc* _Dest, std.ah* _Al, std._Nonscalar_ptr_iterator_tag tag)
+        {
+            return (IParameterCtrl.ParamDesc*)CopyBytes(IteratorDeref(&_First), IteratorDeref(&_Last), _Dest);
+        }
+
+        public static unsafe IFrameFilter** adm(std.ak.const_iterator _First, std.ak.const_iterator _Last, IFrameFilter** _Dest, std.aj* _Al, std._Nonscalar_ptr_iterator_tag tag)
+        {
+            for (; IteratorNotEqual(&_First, &_Last); IteratorIncrement(&_First))
+            {
+                ConstructElement(_Al, _Dest, IteratorDeref(&_First));
+                _Dest = (IFrameFilter**)((byte*)_Dest + 4);
+            }
+
+            return _Dest;
+        }
+
+        public static unsafe std.a* ado(std.am.const_iterator _First, std.am.const_iterator _Last, std.a* _Dest, std.al* _Al, std._Nonscalar_ptr_iterator_tag tag)
+        {
+            for (; IteratorNotEqual(&_First, &_Last); IteratorIncrement(&_First))
+            {
+                ConstructElement(_Al, _Dest, IteratorDeref(&_First));
+                _Dest = (std.a*)((byte*)_Dest + 28);
+            }
+
+            return _Dest;
+        }
+
+        public static unsafe _GUID* adq(std.ap.const_iterator _First, std.ap.const_iterator _Last, _GUID* _Dest, std.an* _Al, std._Nonscalar_ptr_iterator_tag tag)
+        {
+            return (_GUID*)CopyBytes(IteratorDeref(&_First), IteratorDeref(&_Last), _Dest);
+        }
+
+        /// <summary>
+        /// k, i and j are GCHandle slots like bp and bq. A copy allocates a new handle to the same
+        /// target, so each slot frees its own handle; a zero slot copies as zero.
+        /// </summary>
+        public static unsafe void adr(k* _Ptr, k* _Val)
+        {
+            int handle = *(int*)_Val;
+            if (handle != 0)
+            {
+                IntPtr pointer = (IntPtr)GCHandle.Alloc(((GCHandle)new IntPtr(handle)).Target);
+                handle = pointer.ToInt32();
+            }
+
+            *(int*)_Ptr = handle;
+        }
+
+        public static unsafe void adt(i* _Ptr, i* _Val) { adr((k*)_Ptr, (k*)_Val); }
+
+        public static unsafe void adz(j* _Ptr, j* _Val) { adr((k*)_Ptr, (k*)_Val); }
+
+        /// <summary>
+        /// Frees the handle in each slot of the range; zero slots are skipped.
+        /// </summary>
+        public static unsafe void aan(k* _First, k* _Last, std.aa* _Al, std._Nonscalar_ptr_iterator_tag tag)
+        {
+            for (; _First != _Last; _First = (k*)((byte*)_First + 4))
+            {
+                if (*(int*)_First != 0)
+                {
+                    ((GCHandle)new IntPtr(*(int*)_First)).Free();
+                }
+            }
+        }
+
+        public static unsafe void aap(i* _First, i* _Last, std.ac* _Al, std._Nonscalar_ptr_iterator_tag tag)
+        {
+            aan((k*)_First, (k*)_Last, (std.aa*)_Al, tag);
+        }
+
+        public static unsafe void aax(j* _First, j* _Last, std.ae* _Al, std._Nonscalar_ptr_iterator_tag tag)
+        {
+            aan((k*)_First, (k*)_Last, (std.aa*)_Al, tag);
+        }
+
+        /// <summary>
+        /// VectorBuy calls these for a capacity over the vector's maximum.
+        /// </summary>
+        public static unsafe void oo(std.v* self) { throw new OverflowException("vector<T> too long"); }
+
+        public static unsafe void up(std.ab* self) { throw new OverflowException("vector<T> too long"); }
+
+        public static unsafe void uu(std.ad* self) { throw new OverflowException("vector<T> too long"); }
+
+        public static unsafe void wp(std.af* self) { throw new OverflowException("vector<T> too long"); }
+
+        public static unsafe void wv(std.ai* self) { throw new OverflowException("vector<T> too long"); }
+
+        public static unsafe void xa(std.ak* self) { throw new OverflowException("vector<T> too long"); }
+
+        public static unsafe void xf(std.am* self) { throw new OverflowException("vector<T> too long"); }
+
+        public static unsafe void yi(std.ap* self) { throw new OverflowException("vector<T> too long"); }
+
+        /// <summary>
+        /// Moves to the in-order successor: the leftmost node of the right subtree, else up while
+        /// coming from a right child. Past the last node the walk reaches the head, whose nil flag
+        /// is set, and that is end().
+        /// </summary>
+        public static unsafe void zn(std.df.const_iterator* self)
+        {
+            byte* node = (byte*)*(int*)self;
+            byte* next = (byte*)*(int*)(node + 8);
+            if (*(next + 57) == 0)
+            {
+                while (*((byte*)*(int*)next + 57) == 0)
+                {
+                    next = (byte*)*(int*)next;
+                }
+            }
+            else
+            {
+                next = (byte*)*(int*)(node + 4);
+                while (*(next + 57) == 0 && node == (byte*)*(int*)(next + 8))
+                {
+                    node = next;
+                    next = (byte*)*(int*)(node + 4);
+                }
+            }
+
+            *(int*)self = (int)next;
+        }
+
+        /// <summary>
+        /// The wide-keyed tree's nodes have the same layout, so the walk is the same.
+        /// </summary>
+        public static unsafe void zo(std.dj.const_iterator* self)
+        {
+            zn((std.df.const_iterator*)self);
+        }
+
+        /// <summary>
+        /// Copies the subtree at node below parent, with colors, string keys and GUIDs. Nil
+        /// children become the new tree's head.
+        /// </summary>
+        private static unsafe byte* CopySubtree(byte* node, byte* parent, byte* head, bool wide)
+        {
+            if (*(node + 57) != 0)
+            {
+                return head;
+            }
+
+            byte* copy = (byte*)@new(60u);
+            *(int*)(copy + 4) = (int)parent;
+            *(copy + 56) = *(node + 56);
+            *(copy + 57) = 0;
+            if (wide)
+            {
+                WStringConstruct((std.b*)(copy + 12), (std.b*)(node + 12));
+            }
+            else
+            {
+                StringConstruct((std.a*)(copy + 12), (std.a*)(node + 12));
+            }
+
+            CopyBytes(node + 40, node + 56, copy + 40);
+            *(int*)copy = (int)CopySubtree((byte*)*(int*)node, copy, head, wide);
+            *(int*)(copy + 8) = (int)CopySubtree((byte*)*(int*)(node + 8), copy, head, wide);
+            return copy;
+        }
+
+        /// <summary>
+        /// Copy-constructs a tree into raw storage: a new black head node with its nil flag set,
+        /// whose left, parent and right slots hold the leftmost node, the root and the rightmost
+        /// node, or the head itself when the tree is empty.
+        /// </summary>
+        private static unsafe void CopyTreeNodes(byte* self, byte* other, bool wide)
+        {
+            byte* head = (byte*)@new(60u);
+            *(head + 56) = 1;
+            *(head + 57) = 1;
+            byte* root = CopySubtree((byte*)*(int*)(*(int*)(other + 4) + 4), head, head, wide);
+            byte* leftmost = root;
+            byte* rightmost = root;
+            if (root != head)
+            {
+                while (*((byte*)*(int*)leftmost + 57) == 0)
+                {
+                    leftmost = (byte*)*(int*)leftmost;
+                }
+
+                while (*((byte*)*(int*)(rightmost + 8) + 57) == 0)
+                {
+                    rightmost = (byte*)*(int*)(rightmost + 8);
+                }
+            }
+
+            *(int*)head = (int)leftmost;
+            *(int*)(head + 4) = (int)root;
+            *(int*)(head + 8) = (int)rightmost;
+            *(int*)(self + 4) = (int)head;
+            *(int*)(self + 8) = *(int*)(other + 8);
+        }
+
+        public static unsafe void qz(std.df* self, std.df* other)
+        {
+            CopyTreeNodes((byte*)self, (byte*)other, false);
+        }
+
+        public static unsafe void rb(std.dj* self, std.dj* other)
+        {
+            CopyTreeNodes((byte*)self, (byte*)other, true);
+        }
+
+        /// <summary>
+        /// A node value starts with its string key; the GUID after it needs no destruction.
+        /// </summary>
+        public static unsafe void rn(std.dg* self)
+        {
+            StringDestroy((std.a*)self);
+        }
+
+        public static unsafe void ro(std.dk* self)
+        {
+            WStringDestroy((std.b*)self);
         }
     }
 }
