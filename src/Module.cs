@@ -1254,12 +1254,18 @@ namespace DShowLib
         /// <summary>
         /// Converts through the C runtime, using its current locale. The buffer holds the wide
         /// length plus one byte, and at most that many bytes are converted. A character that needs
-        /// more than one byte in the narrow encoding can therefore shorten the result. An empty
-        /// input gives an empty string from a one-byte buffer.
+        /// more than one byte in the narrow encoding can therefore shorten the result; the buffer
+        /// is zeroed first, so the text ends where the conversion stopped. An empty input gives an
+        /// empty string from a one-byte buffer.
         /// </summary>
         public static unsafe std.a* WideToNarrow(std.b* op, std.a* rval)
         {
             sbyte* buffer = (sbyte*)Malloc(WStringLength(op) + 1u);
+            for (uint i = 0u; i < WStringLength(op); i++)
+            {
+                *(buffer + i) = (sbyte)0;
+            }
+
             wcstombs(buffer, WStringCStr(op), WStringLength(op));
             *(buffer + WStringLength(op)) = (sbyte)0;
             StringAssign(rval, buffer);

@@ -36,6 +36,30 @@ namespace TIS.Imaging.Tests
             Native.ConstructString((std.a*)(error + 12), "bad frame type");
             Assert.Equal("bad frame type", new string(Module.LogicErrorWhat((std.logic_error*)error)));
             Module.StringDestroy((std.a*)(error + 12));
+
+            // The conversion stops before the last character, which takes two bytes (none in the C
+            // locale); the buffer reuses a block that held other bytes.
+            string text = new string('a', 999) + "\u00e9";
+            std.b wide;
+            std.a narrow;
+            Module.WStringConstruct(&wide);
+            fixed (char* chars = text)
+            {
+                Module.WStringAssign(&wide, (ushort*)chars);
+            }
+
+            Module.StringConstruct(&narrow);
+            byte* used = (byte*)Module.Malloc((uint)text.Length + 1u);
+            for (int index = 0; index < text.Length; index++)
+            {
+                used[index] = (byte)'x';
+            }
+
+            Module.FreeMemory(used);
+            Module.WideToNarrow(&wide, &narrow);
+            Assert.Equal(new string('a', 999), Native.Text(&narrow));
+            Module.WStringDestroy(&wide);
+            Module.StringDestroy(&narrow);
         }
 
         [Fact]
