@@ -638,7 +638,7 @@ namespace DShowLib
                 do
                 {
                     FrameType frameType = pList[index] as FrameType;
-                    if ((object)frameType != null)
+                    if (frameType != null)
                     {
                         pl((std.v*)arr, frameType.m_pInfo);
                     }
@@ -746,7 +746,7 @@ namespace DShowLib
             filterType = handle.Target.GetType();
             // inherit is false, so only an attribute placed on the filter's own class counts; one
             // placed on a base class is ignored.
-            attributes = ((System.Reflection.MemberInfo)filterType).GetCustomAttributes(typeof(FilterInfoAttribute), false);
+            attributes = filterType.GetCustomAttributes(typeof(FilterInfoAttribute), false);
             if (attributes.Length > 0)
             {
                 // When more than one attribute comes back, only the first element is used.
@@ -755,7 +755,7 @@ namespace DShowLib
             else
             {
                 // Without the attribute, the bare type name is used, without its namespace.
-                Util.CopySystemStringToBuffer(((System.Reflection.MemberInfo)filterType).Name, (ushort*)pInfo, 30u);
+                Util.CopySystemStringToBuffer(filterType.Name, (ushort*)pInfo, 30u);
             }
             // Offset 60 is the first byte after the 30-character name field.
             Util.CopySystemStringToBuffer(filterType.Assembly.GetName().Name, (ushort*)((byte*)pInfo + 60), 260u);
@@ -800,10 +800,10 @@ namespace DShowLib
                 {
                     // The bytes are copied into a managed array first, so the setter never sees
                     // the native pointer and may keep the array after the call returns.
-                    byte[] data = new byte[(int)length];
+                    byte[] data = new byte[length];
                     for (uint i = 0u; i < length; i++)
                     {
-                        data[(int)i] = *((byte*)pData + i);
+                        data[i] = *((byte*)pData + i);
                     }
 
                     param.m_setFunc(data);
@@ -870,7 +870,7 @@ namespace DShowLib
                     {
                         for (uint i = 0u; i < (uint)data.Length; i++)
                         {
-                            *((byte*)pData + i) = data[(int)i];
+                            *((byte*)pData + i) = data[i];
                         }
 
                         *(int*)length = data.Length;
@@ -1184,7 +1184,7 @@ namespace DShowLib
 
         public static unsafe void Deallocate(std.ag* self, FrameTypeInfo* _Ptr, uint count)
         {
-            delete((void*)_Ptr);
+            delete(_Ptr);
         }
 
         public static unsafe void VectorDestroyRange(std.v* self, FrameTypeInfo* _First, FrameTypeInfo* _Last)
@@ -1263,14 +1263,14 @@ namespace DShowLib
             sbyte* buffer = (sbyte*)Malloc(WStringLength(op) + 1u);
             for (uint i = 0u; i < WStringLength(op); i++)
             {
-                *(buffer + i) = (sbyte)0;
+                *(buffer + i) = 0;
             }
 
             wcstombs(buffer, WStringCStr(op), WStringLength(op));
-            *(buffer + WStringLength(op)) = (sbyte)0;
+            *(buffer + WStringLength(op)) = 0;
             StringAssign(rval, buffer);
             // StringAssign has already copied the text, so the temporary buffer can be freed.
-            FreeMemory((void*)buffer);
+            FreeMemory(buffer);
             return rval;
         }
 
@@ -1282,9 +1282,9 @@ namespace DShowLib
         {
             ushort* buffer = (ushort*)Malloc(StringLength(op) * 2u + 2u);
             mbstowcs(buffer, StringCStr(op), StringLength(op));
-            *(short*)((byte*)buffer + StringLength(op) * 2u) = (short)0;
+            *(short*)((byte*)buffer + StringLength(op) * 2u) = 0;
             WStringAssign(rval, buffer);
-            FreeMemory((void*)buffer);
+            FreeMemory(buffer);
             return rval;
         }
 
@@ -1346,10 +1346,10 @@ namespace DShowLib
 
             if ((flags & 1u) != 0u)
             {
-                delete((void*)self);
+                delete(self);
             }
 
-            return (void*)self;
+            return self;
         }
 
         /// <summary>
@@ -1406,7 +1406,7 @@ namespace DShowLib
                 // completed is set only after construction succeeded.
                 if (!completed)
                 {
-                    delete((void*)data);
+                    delete(data);
                 }
             }
 
@@ -1436,7 +1436,7 @@ namespace DShowLib
                 _com_issue_error(hr);
             }
 
-            *(short*)self = (short)8;
+            *(short*)self = 8;
             if (pSrc == null)
             {
                 *(int*)((byte*)self + 8) = 0;
@@ -2191,7 +2191,7 @@ namespace DShowLib
 
         public static unsafe void Deallocate(std.aa* self, k* _Ptr, uint count)
         {
-            delete((void*)_Ptr);
+            delete(_Ptr);
         }
 
         /// <summary>
@@ -2209,7 +2209,7 @@ namespace DShowLib
 
         public static unsafe void Deallocate(std.ac* self, i* _Ptr, uint count)
         {
-            delete((void*)_Ptr);
+            delete(_Ptr);
         }
 
         public static unsafe i* Allocate(std.ac* self, uint _Count) { return (i*)@new(_Count << 2); }
@@ -2247,7 +2247,7 @@ namespace DShowLib
 
         public static unsafe void Deallocate(std.dz* self, std.dn._Node* _Ptr, uint count)
         {
-            delete((void*)_Ptr);
+            delete(_Ptr);
         }
 
         public static unsafe void DestroyElement(std.ea* self, std.dn._Node** _Ptr)
@@ -2256,7 +2256,7 @@ namespace DShowLib
 
         public static unsafe void Deallocate(std.al* self, std.a* _Ptr, uint count)
         {
-            delete((void*)_Ptr);
+            delete(_Ptr);
         }
 
         public static unsafe std.a* Allocate(std.al* self, uint _Count) { return (std.a*)@new(_Count * 28u); }
@@ -2331,7 +2331,7 @@ namespace DShowLib
 
         public static unsafe void Deallocate(std.ed* self, std.dr._Node* _Ptr, uint count)
         {
-            delete((void*)_Ptr);
+            delete(_Ptr);
         }
 
         public static unsafe void DestroyElement(std.ee* self, std.dr._Node** _Ptr)
@@ -2347,7 +2347,7 @@ namespace DShowLib
 
         public static unsafe void Deallocate(std.ae* self, j* _Ptr, uint count)
         {
-            delete((void*)_Ptr);
+            delete(_Ptr);
         }
 
         public static unsafe j* Allocate(std.ae* self, uint _Count) { return (j*)@new(_Count << 2); }
@@ -2366,7 +2366,7 @@ namespace DShowLib
 
         public static unsafe void Deallocate(std.ah* self, IParameterCtrl.ParamDesc* _Ptr, uint count)
         {
-            delete((void*)_Ptr);
+            delete(_Ptr);
         }
 
         /// <summary>
@@ -2382,7 +2382,7 @@ namespace DShowLib
 
         public static unsafe void Deallocate(std.aj* self, IFrameFilter** _Ptr, uint count)
         {
-            delete((void*)_Ptr);
+            delete(_Ptr);
         }
 
         public static unsafe IFrameFilter** Allocate(std.aj* self, uint _Count) { return (IFrameFilter**)@new(_Count << 2); }
@@ -2467,7 +2467,7 @@ namespace DShowLib
         public static unsafe void TreeErase(std.df* self, std.dn._Node* _Rootnode)
         {
             std.dn._Node* node = _Rootnode;
-            if (*((sbyte*)_Rootnode + 57) == (sbyte)0)
+            if (*((sbyte*)_Rootnode + 57) == 0)
             {
                 do
                 {
@@ -2477,10 +2477,10 @@ namespace DShowLib
                     node = (std.dn._Node*)*(int*)node;
                     // The value is destroyed before the node's memory is released.
                     NodeDestroy(_Rootnode);
-                    delete((void*)_Rootnode);
+                    delete(_Rootnode);
                     _Rootnode = node;
                 }
-                while (*((sbyte*)node + 57) == (sbyte)0);
+                while (*((sbyte*)node + 57) == 0);
             }
         }
 
@@ -2527,7 +2527,7 @@ namespace DShowLib
 
         public static unsafe void Deallocate(std.an* self, _GUID* _Ptr, uint count)
         {
-            delete((void*)_Ptr);
+            delete(_Ptr);
         }
 
         /// <summary>
@@ -2544,17 +2544,17 @@ namespace DShowLib
         public static unsafe void TreeErase(std.dj* self, std.dr._Node* _Rootnode)
         {
             std.dr._Node* node = _Rootnode;
-            if (*((sbyte*)_Rootnode + 57) == (sbyte)0)
+            if (*((sbyte*)_Rootnode + 57) == 0)
             {
                 do
                 {
                     TreeErase(self, (std.dr._Node*)*(int*)((byte*)node + 8));
                     node = (std.dr._Node*)*(int*)node;
                     NodeDestroy(_Rootnode);
-                    delete((void*)_Rootnode);
+                    delete(_Rootnode);
                     _Rootnode = node;
                 }
-                while (*((sbyte*)node + 57) == (sbyte)0);
+                while (*((sbyte*)node + 57) == 0);
             }
         }
 
@@ -2846,10 +2846,10 @@ namespace DShowLib
             NodeDestroy(self);
             if ((flags & 1u) != 0u)
             {
-                delete((void*)self);
+                delete(self);
             }
 
-            return (void*)self;
+            return self;
         }
 
         public static unsafe void* ScalarDelete(std.dr._Node* self, uint flags)
@@ -2857,10 +2857,10 @@ namespace DShowLib
             NodeDestroy(self);
             if ((flags & 1u) != 0u)
             {
-                delete((void*)self);
+                delete(self);
             }
 
-            return (void*)self;
+            return self;
         }
 
         public static unsafe void NodeDestroy(std.dn._Node* self)
@@ -3073,7 +3073,7 @@ namespace DShowLib
             {
                 if (!completed)
                 {
-                    delete((void*)target, (void*)_Ptr);
+                    delete(target, _Ptr);
                 }
             }
         }
@@ -3100,10 +3100,10 @@ namespace DShowLib
             StringDestroy(self);
             if ((flags & 1u) != 0u)
             {
-                delete((void*)self);
+                delete(self);
             }
 
-            return (void*)self;
+            return self;
         }
 
         /// <summary>
