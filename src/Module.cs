@@ -692,12 +692,10 @@ namespace DShowLib
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool Transform(CFrameFilterAdapter* self, IFrame* src, IFrame* dest)
         {
-            FrameImpl destFrame;
             FrameImpl srcFrame = new FrameImpl(src);
-            destFrame = new FrameImpl(dest);
-            bool result;
+            FrameImpl destFrame = new FrameImpl(dest);
             GCHandle handle = (GCHandle)new IntPtr(*(int*)((byte*)self + 8));
-            result = ((FrameFilterImpl)handle.Target).Transform(srcFrame, destFrame);
+            bool result = ((FrameFilterImpl)handle.Target).Transform(srcFrame, destFrame);
             // Invalidation happens after the filter call and before the return, because the
             // wrappers must not outlive the native frames they point to.
             srcFrame.invalidate();
@@ -740,13 +738,11 @@ namespace DShowLib
         /// </summary>
         public static unsafe void GetFilterInfo(CFrameFilterAdapter* self, FilterInfo* pInfo)
         {
-            Type filterType;
-            object[] attributes;
             GCHandle handle = (GCHandle)new IntPtr(*(int*)((byte*)self + 8));
-            filterType = handle.Target.GetType();
+            Type filterType = handle.Target.GetType();
             // inherit is false, so only an attribute placed on the filter's own class counts; one
             // placed on a base class is ignored.
-            attributes = filterType.GetCustomAttributes(typeof(FilterInfoAttribute), false);
+            object[] attributes = filterType.GetCustomAttributes(typeof(FilterInfoAttribute), false);
             if (attributes.Length > 0)
             {
                 // When more than one attribute comes back, only the first element is used.
@@ -1047,10 +1043,9 @@ namespace DShowLib
                 oo(self);
             }
 
-            int buffer;
             // Example: 5 elements need 140 bytes, so end becomes first + 140.
             uint size = _Capacity * 28u;
-            buffer = (int)@new(size);
+            int buffer = (int)@new(size);
             *(int*)((byte*)self + 4) = buffer;
             *(int*)((byte*)self + 8) = buffer;
             *(int*)((byte*)self + 12) = (int)size + buffer;
@@ -1097,9 +1092,8 @@ namespace DShowLib
         /// </summary>
         public static unsafe void DestroyFrameTypeInfoArray(FrameTypeInfoArray* self)
         {
-            uint first;
             int* firstField = (int*)((byte*)self + 4);
-            first = (uint)(*firstField);
+            uint first = (uint)(*firstField);
             if (first != 0u)
             {
                 delete((void*)first);
@@ -1331,14 +1325,13 @@ namespace DShowLib
         /// </summary>
         public static unsafe void* BstrDataDestroy(_bstr_t.Data_t* self, uint flags)
         {
-            uint narrow;
             uint wide = (uint)(*(int*)self);
             if (wide != 0u)
             {
                 SysFreeString((ushort*)wide);
             }
 
-            narrow = (uint)(*(int*)((byte*)self + 4));
+            uint narrow = (uint)(*(int*)((byte*)self + 4));
             if (narrow != 0u)
             {
                 FreeMemory((void*)narrow);
@@ -1429,7 +1422,6 @@ namespace DShowLib
         /// </summary>
         public static unsafe _variant_t* VariantAssign(_variant_t* self, ushort* pSrc)
         {
-            int wide;
             int hr = VariantClear((tagVARIANT*)self);
             if (hr < 0)
             {
@@ -1443,7 +1435,7 @@ namespace DShowLib
             }
             else
             {
-                wide = (int)SysAllocString(pSrc);
+                int wide = (int)SysAllocString(pSrc);
                 *(int*)((byte*)self + 8) = wide;
                 if (wide == 0)
                 {
@@ -1595,20 +1587,7 @@ namespace DShowLib
         public static unsafe bool SentryOk(std.ch.sentry* self) { return *((byte*)self + 4) != 0; }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        public static unsafe bool IteratorNotEqual(std.af.const_iterator* self, std.af.const_iterator* _Right)
-        {
-            int result;
-            if (*(int*)self == *(int*)_Right)
-            {
-                result = 0;
-            }
-            else
-            {
-                result = 1;
-            }
-
-            return result != 0;
-        }
+        public static unsafe bool IteratorNotEqual(std.af.const_iterator* self, std.af.const_iterator* _Right) { return *(int*)self != *(int*)_Right; }
 
         public static unsafe std.v.const_iterator* VectorBegin(std.v* self, std.v.const_iterator* result)
         {
@@ -1631,20 +1610,7 @@ namespace DShowLib
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        public static unsafe bool IteratorNotEqual(std.v.const_iterator* self, std.v.const_iterator* _Right)
-        {
-            int result;
-            if (*(int*)self == *(int*)_Right)
-            {
-                result = 0;
-            }
-            else
-            {
-                result = 1;
-            }
-
-            return result != 0;
-        }
+        public static unsafe bool IteratorNotEqual(std.v.const_iterator* self, std.v.const_iterator* _Right) { return *(int*)self != *(int*)_Right; }
 
         public static unsafe std.ab.const_iterator* VectorBegin(std.ab* self, std.ab.const_iterator* result)
         {
@@ -1696,9 +1662,8 @@ namespace DShowLib
                 up(self);
             }
 
-            int buffer;
             uint size = _Capacity * 4u;
-            buffer = (int)@new(size);
+            int buffer = (int)@new(size);
             *(int*)((byte*)self + 4) = buffer;
             *(int*)((byte*)self + 8) = buffer;
             *(int*)((byte*)self + 12) = (int)size + buffer;
@@ -1771,9 +1736,8 @@ namespace DShowLib
                 uu(self);
             }
 
-            int buffer;
             uint size = _Capacity * 4u;
-            buffer = (int)@new(size);
+            int buffer = (int)@new(size);
             *(int*)((byte*)self + 4) = buffer;
             *(int*)((byte*)self + 8) = buffer;
             *(int*)((byte*)self + 12) = (int)size + buffer;
@@ -1903,9 +1867,8 @@ namespace DShowLib
                 wp(self);
             }
 
-            int buffer;
             uint size = _Capacity * 4u;
-            buffer = (int)@new(size);
+            int buffer = (int)@new(size);
             *(int*)((byte*)self + 4) = buffer;
             *(int*)((byte*)self + 8) = buffer;
             *(int*)((byte*)self + 12) = (int)size + buffer;
@@ -1993,9 +1956,8 @@ namespace DShowLib
                 wv(self);
             }
 
-            int buffer;
             uint size = _Capacity * 124u;
-            buffer = (int)@new(size);
+            int buffer = (int)@new(size);
             *(int*)((byte*)self + 4) = buffer;
             *(int*)((byte*)self + 8) = buffer;
             *(int*)((byte*)self + 12) = (int)size + buffer;
@@ -2066,9 +2028,8 @@ namespace DShowLib
                 xa(self);
             }
 
-            int buffer;
             uint size = _Capacity * 4u;
-            buffer = (int)@new(size);
+            int buffer = (int)@new(size);
             *(int*)((byte*)self + 4) = buffer;
             *(int*)((byte*)self + 8) = buffer;
             *(int*)((byte*)self + 12) = (int)size + buffer;
@@ -2140,9 +2101,8 @@ namespace DShowLib
                 xf(self);
             }
 
-            int buffer;
             uint size = _Capacity * 28u;
-            buffer = (int)@new(size);
+            int buffer = (int)@new(size);
             *(int*)((byte*)self + 4) = buffer;
             *(int*)((byte*)self + 8) = buffer;
             *(int*)((byte*)self + 12) = (int)size + buffer;
@@ -2281,9 +2241,8 @@ namespace DShowLib
                 yi(self);
             }
 
-            int buffer;
             uint size = _Capacity * 16u;
-            buffer = (int)@new(size);
+            int buffer = (int)@new(size);
             *(int*)((byte*)self + 4) = buffer;
             *(int*)((byte*)self + 8) = buffer;
             *(int*)((byte*)self + 12) = (int)size + buffer;
@@ -2577,36 +2536,10 @@ namespace DShowLib
         public static unsafe uint AllocatorMaxSize(std.aj* self) { return 1073741823u; }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        public static unsafe bool IteratorNotEqual(std.ab.const_iterator* self, std.ab.const_iterator* _Right)
-        {
-            int result;
-            if (*(int*)self == *(int*)_Right)
-            {
-                result = 0;
-            }
-            else
-            {
-                result = 1;
-            }
-
-            return result != 0;
-        }
+        public static unsafe bool IteratorNotEqual(std.ab.const_iterator* self, std.ab.const_iterator* _Right) { return *(int*)self != *(int*)_Right; }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        public static unsafe bool IteratorNotEqual(std.ad.const_iterator* self, std.ad.const_iterator* _Right)
-        {
-            int result;
-            if (*(int*)self == *(int*)_Right)
-            {
-                result = 0;
-            }
-            else
-            {
-                result = 1;
-            }
-
-            return result != 0;
-        }
+        public static unsafe bool IteratorNotEqual(std.ad.const_iterator* self, std.ad.const_iterator* _Right) { return *(int*)self != *(int*)_Right; }
 
         public static unsafe std.df.const_iterator* ConstructIterator(std.df.const_iterator* self, std.dn._Node* _Pnode)
         {
@@ -2621,20 +2554,7 @@ namespace DShowLib
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        public static unsafe bool IteratorNotEqual(std.df.const_iterator* self, std.df.const_iterator* _Right)
-        {
-            int result;
-            if (*(int*)self == *(int*)_Right)
-            {
-                result = 0;
-            }
-            else
-            {
-                result = 1;
-            }
-
-            return result != 0;
-        }
+        public static unsafe bool IteratorNotEqual(std.df.const_iterator* self, std.df.const_iterator* _Right) { return *(int*)self != *(int*)_Right; }
 
         public static unsafe std.ap.const_iterator* ConstructIterator(std.ap.const_iterator* self, _GUID* _Ptr)
         {
@@ -2655,20 +2575,7 @@ namespace DShowLib
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        public static unsafe bool IteratorNotEqual(std.dj.const_iterator* self, std.dj.const_iterator* _Right)
-        {
-            int result;
-            if (*(int*)self == *(int*)_Right)
-            {
-                result = 0;
-            }
-            else
-            {
-                result = 1;
-            }
-
-            return result != 0;
-        }
+        public static unsafe bool IteratorNotEqual(std.dj.const_iterator* self, std.dj.const_iterator* _Right) { return *(int*)self != *(int*)_Right; }
 
         public static unsafe std.eg* ConstructTreeTraits(std.eg* self, std.de _Parg) { return self; }
 
@@ -3058,7 +2965,6 @@ namespace DShowLib
         /// </summary>
         public static unsafe void Construct(std.a* _Ptr, std.a* _Val)
         {
-            std.a* target = _Ptr;
             bool completed = false;
             try
             {
@@ -3073,7 +2979,7 @@ namespace DShowLib
             {
                 if (!completed)
                 {
-                    delete(target, _Ptr);
+                    delete(_Ptr, _Ptr);
                 }
             }
         }
@@ -3154,20 +3060,7 @@ namespace DShowLib
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        public static unsafe bool IteratorNotEqual(std.ap.const_iterator* self, std.ap.const_iterator* _Right)
-        {
-            int result;
-            if (*(int*)self == *(int*)_Right)
-            {
-                result = 0;
-            }
-            else
-            {
-                result = 1;
-            }
-
-            return result != 0;
-        }
+        public static unsafe bool IteratorNotEqual(std.ap.const_iterator* self, std.ap.const_iterator* _Right) { return *(int*)self != *(int*)_Right; }
 
         public static unsafe IParameterCtrl.ParamDesc* IteratorDeref(std.ai.const_iterator* self) { return (IParameterCtrl.ParamDesc*)*(int*)self; }
 
@@ -3181,20 +3074,7 @@ namespace DShowLib
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        public static unsafe bool IteratorNotEqual(std.ai.const_iterator* self, std.ai.const_iterator* _Right)
-        {
-            int result;
-            if (*(int*)self == *(int*)_Right)
-            {
-                result = 0;
-            }
-            else
-            {
-                result = 1;
-            }
-
-            return result != 0;
-        }
+        public static unsafe bool IteratorNotEqual(std.ai.const_iterator* self, std.ai.const_iterator* _Right) { return *(int*)self != *(int*)_Right; }
 
         public static unsafe IFrameFilter** IteratorDeref(std.ak.const_iterator* self) { return (IFrameFilter**)*(int*)self; }
 
@@ -3205,20 +3085,7 @@ namespace DShowLib
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        public static unsafe bool IteratorNotEqual(std.ak.const_iterator* self, std.ak.const_iterator* _Right)
-        {
-            int result;
-            if (*(int*)self == *(int*)_Right)
-            {
-                result = 0;
-            }
-            else
-            {
-                result = 1;
-            }
-
-            return result != 0;
-        }
+        public static unsafe bool IteratorNotEqual(std.ak.const_iterator* self, std.ak.const_iterator* _Right) { return *(int*)self != *(int*)_Right; }
 
         public static unsafe std.a* IteratorDeref(std.am.const_iterator* self) { return (std.a*)*(int*)self; }
 
@@ -3229,20 +3096,7 @@ namespace DShowLib
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        public static unsafe bool IteratorNotEqual(std.am.const_iterator* self, std.am.const_iterator* _Right)
-        {
-            int result;
-            if (*(int*)self == *(int*)_Right)
-            {
-                result = 0;
-            }
-            else
-            {
-                result = 1;
-            }
-
-            return result != 0;
-        }
+        public static unsafe bool IteratorNotEqual(std.am.const_iterator* self, std.am.const_iterator* _Right) { return *(int*)self != *(int*)_Right; }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool IteratorEqual(std.ap.const_iterator* self, std.ap.const_iterator* _Right) { return *(int*)self == *(int*)_Right; }
